@@ -100,6 +100,7 @@ public class Block : MonoBehaviour {
 		if (obj.CompareTag ("Player") || obj.CompareTag ("HintPlayer")) {
 			PlyrHittedBool = true;
 		}
+		if (obj.CompareTag ("Player")) obj.GetComponent<CircleController>().PlayerOnTile = gameObject;
 		}
 
 		IEnumerator TintDelayCou()

@@ -244,6 +244,7 @@ public class CircleController : MonoBehaviour {
 					}
 				}
 			}
+			if (move) UndoList.Add(PlayerOnTile);
 		}
 
 		// If 'move' has been set to true.

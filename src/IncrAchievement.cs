@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>Incremental achievement types.</summary>
+public enum IncrAchievement
+{
+    Portalist,
+    LeapOfFaith,
+    MakeWay,
+    Mortem,
+    Inception,
+    Swift,
+    ChronosI,
+    ChronosII,
+    ChronosIII,
+    ChronosIV,
+    ChronosV,
+    StarCollectorI,
+    StarCollectorII,
+    StarCollectorIII,
+    StarCollectorIV,
+    StarCollectorV,
+    Master,
+    SpellBound,
+    ActOfEndurance,
+    PrimalInstinct,
+    Ace,
+    Braveheart,
+    GodOfLight,
+    Unreal,
+    Invincible,
+    Majestic,
+    Bewitched,
+    PhoenixRising,
+    TimeBender,
+    Legendary,
+}
