@@ -175,7 +175,11 @@ public class GooglePlay : MonoBehaviour
 	public void GenerateJsonGameProgress()
 	{
 		json = null;
-		gameProgress.levelsPlayed = PlayerPrefs.GetInt( "LN" );
+		foreach (List<int> list in new List<int>[] { gameProgress.levelsStar, gameProgress.starCollector, gameProgress.chronos, gameProgress.spellBound, gameProgress.master, gameProgress.actOfEndurance,
+			gameProgress.primalInstinct, gameProgress.ace, gameProgress.braveHeart, gameProgress.godOfLight, gameProgress.unreal, gameProgress.invincible, gameProgress.majestic,
+			gameProgress.bewitched, gameProgress.phoenixRising, gameProgress.timeBender, gameProgress.legendary })
+			list.Clear();
+		gameProgress.levelsPlayed = PlayerPrefs.GetInt( "LevelNumber" );
 		
 		for(int i = 0; i < gameProgress.levelsPlayed; i++)
 		{
@@ -293,7 +297,7 @@ public class GooglePlay : MonoBehaviour
 	public void GetAndSetGameProgressFromCloud(string json)
 	{
 		cloudGameProgress = JsonUtility.FromJson<GameProgress>(json);
-		PlayerPrefs.SetInt( "LN", cloudGameProgress.levelsPlayed);
+		PlayerPrefs.SetInt( "LevelNumber", cloudGameProgress.levelsPlayed);
 
 		for (int i = 0; i < cloudGameProgress.levelsPlayed; i++) 
 		{	
