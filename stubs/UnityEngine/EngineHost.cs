@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -48,8 +49,18 @@ namespace UnityEngine
             {
                 foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                type.TypeInitializer?.Invoke(null, null);
+                if (type.TypeInitializer != null) RerunStaticInitializer(type);
             }
+        }
+
+        /// <summary>Runs a type's static constructor again (reflection's Invoke won't once it has run).</summary>
+        static void RerunStaticInitializer(Type type)
+        {
+            var dm = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+            var il = dm.GetILGenerator();
+            il.Emit(OpCodes.Call, type.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            ((Action)dm.CreateDelegate(typeof(Action)))();
         }
 
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
