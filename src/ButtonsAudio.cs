@@ -25,7 +25,7 @@ public class ButtonsAudio : MonoBehaviour
     }
     public void Hint()
     {
-        MovesObj.Play();
+        hintObj.Play();
     }
     public void Timer()
     {
