@@ -73,7 +73,7 @@ namespace UnityEngine
 
         public void Play() => startedAt = Time.time;
         public void Stop() => startedAt = -1f;
-        public bool isPlaying => startedAt >= 0 && (loop || Time.time < startedAt + (clip == null ? 0 : clip.length));
+        public bool isPlaying => startedAt >= 0 && (loop || Time.time <= startedAt + (clip == null ? 0 : clip.length));
     }
 
     public class ParticleSystem : Component
