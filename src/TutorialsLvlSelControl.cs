@@ -132,6 +132,7 @@ public class TutorialsLvlSelControl : MonoBehaviour
     {
         MinVal = 1;
         MaxVal = 2;
+        LevelNo = 1;
         UiButtons();
         Tutorial[0].SetActive(false);
         Tutorial[1].SetActive(true);
