@@ -11,7 +11,8 @@ using UnityEngine.UI;
 
 public static class ExampleScene
 {
-    // The boards of the first two levels and of the levels that bring in a mechanic: the solution,
+    // The boards of the first two levels, of the levels that bring in a mechanic, and of level 112,
+    // a moving tile with no tutorial (so that a hint may tint it): the solution,
     // then the rows, top first, x from 2 and the bottom row at y 0. S start (white), R red tile,
     // W white tile, # wall, ^ < v > translator (its first direction), T t teleport pair (entering T
     // sends the ball up out of t, entering t down out of T), L l laser cells (lasers 0, 1 and 2, 3),
@@ -29,6 +30,7 @@ public static class ExampleScene
         { 51, new[] { "UuLL", "RRR", "T.t", "S.." } },
         { 81, new[] { "DLDR", ".SL", "RRl", "RR." } },
         { 111, new[] { "UUUR", "RH", "RM", "RM", "SM" } },
+        { 112, new[] { "UUUR", "RH", "RM", "RM", "SM" } },
     };
 
     // The other levels: a start and a path that turns each red tile white once.
