@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests
@@ -15,5 +16,106 @@ public class MenuTests
         Assert.Contains("\"levelsPlayed\":1", log);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "Inception Incremental"));
         Assert.Contains("Level 3:", log);
+    }
+
+    // J2
+    [Fact]
+    public void PlayButtonShowsWorldsWithStarCountsAndLocks()
+    {
+        Play.Launch();
+        PlayerPrefs.SetInt("LevelNumber", 51);
+        PlayerPrefs.SetInt("LvlWiseStarCount3", 1);
+        PlayerPrefs.SetFloat("PlayerTime3", 65);
+        Play.Do("call HUD.LvlSelection", "wait 0.5");
+        Assert.False(HUD.Instance.WorldPanel.activeSelf);
+        Play.Do("wait 0.2");
+        HUD hud = HUD.Instance;
+        Assert.True(hud.WorldPanel.activeSelf && !hud.Home.activeSelf);
+        Assert.Equal(new[] { "1/20", "0/30", "0/30" }, new[] { hud.W_starText1.text, hud.W_starText2.text, hud.W_starText5.text });
+        Assert.Equal("00:01:05:00", hud.World1time_text.text);
+        Assert.Equal(new[] { false, false, true, true }, System.Array.ConvertAll(hud.WorldUnlock, w => w.activeSelf));
+    }
+
+    // J3
+    [Fact]
+    public void WorldSelectOpensLevelPageAndEscapeWalksBackHome()
+    {
+        Play.Launch();
+        PlayerPrefs.SetInt("LevelNumber", 3);
+        PlayerPrefs.SetInt("LvlWiseStarCount1", 1);
+        Play.Do("call HUD.LvlSelection", "wait 1", "call HUD.WorldSelect 0", "wait 1.4");
+        Assert.False(HUD.Instance.LevelSelctn.activeSelf);
+        Play.Do("wait 0.2");
+        Assert.True(Play.Active("LevelPage1"));
+        Assert.Equal(HUD.Instance.LvlSelGoldStar, Star(1));
+        Assert.Equal(HUD.Instance.LvlSelBlackStar, Star(2));
+        Assert.Equal(new[] { false, false, true }, new[] { Locked(2), Locked(3), Locked(4) });
+        Assert.StartsWith("n e e d  19  m o r e", HUD.Instance.DisplayText.text);
+        Play.Do("key Escape");
+        Assert.True(HUD.Instance.WorldPanel.activeSelf && !HUD.Instance.LevelSelctn.activeSelf);
+        Play.Do("key Escape");
+        Assert.True(HUD.Instance.Home.activeSelf && !HUD.Instance.WorldPanel.activeSelf);
+    }
+
+    static Sprite Star(int level) => Play.Object("L" + level).transform.FindChild("Star1").GetComponent<Image>().sprite;
+
+    static bool Locked(int level)
+    {
+        Transform button = Play.Object("L" + level).transform;
+        return button.FindChild("LvlLockbg").gameObject.activeSelf || button.FindChild("Roots").gameObject.activeSelf;
+    }
+
+    // J4
+    [Fact]
+    public void LevelMapLineFillsToClearedLevelAndParticleMovesToNextButton()
+    {
+        Play.StartLevel(1);
+        Play.Do(Play.WinLevel1);
+        Play.Do("call HUD.LvlCompleteNext", "wait 1.5");
+        LineDrawLvlSelectn line = Play.Get<LineDrawLvlSelectn>();
+        Assert.InRange(line.Graph[0].fillAmount, 0.001f, 0.149f);
+        Play.Do("wait 2");
+        Assert.InRange(line.Graph[0].fillAmount, 0.15f, 0.16f);
+        Assert.Equal("L2", line.NextLevelPartcle.transform.parent.name);
+        Assert.True(line.NextLevelPartcle.activeSelf && !Locked(2));
+    }
+
+    // J5
+    [Fact]
+    public void MissionScreenShowsMovesAndMissionTexts()
+    {
+        Play.Launch();
+        Play.OpenMission(0, 1);
+        LevelSelection ls = LevelSelection.Instance;
+        Assert.True(ls.MissionUI.activeSelf);
+        Assert.Equal(("6", "4"), (ls.MaxMovesInMissiontxt.text, ls.MinMovesInMissiontxt.text));
+        MissionImpossible missions = MissionImpossible.Instance;
+        Play.Do("call MissionImpossible.MissionSelect 2");
+        Assert.Equal("beat the timer\n 10", missions.MissionText.text);
+        Assert.False(missions.TimerGo.activeSelf);
+        Play.Do("call MissionImpossible.MissionSelect 1");
+        Assert.Equal("Get Zero Star", missions.MissionText.text);
+        Assert.False(missions.ZeroStarGo.activeSelf);
+        Play.Do("call MissionImpossible.MissionReset");
+        Assert.Equal("Get One Star", missions.MissionText.text);
+        Assert.True(missions.ZeroStarGo.activeSelf && missions.TimerGo.activeSelf);
+        Play.Do("call LevelSelection.MissionClose");
+        Assert.False(ls.MissionUI.activeSelf);
+    }
+
+    // J6
+    [Fact]
+    public void PrologueClosesOnLevelOneAndOnEscape()
+    {
+        Play.Launch();
+        Play.Do("call LevelSelection.ShowPrologue");
+        GameObject prologue = LevelSelection.Instance.Prologue;
+        Assert.True(prologue.activeSelf);
+        Play.Do("call LevelSelection.GotoLevel 1");
+        Assert.False(prologue.activeSelf);
+        Play.Do("wait 0.5");
+        Assert.True(LevelSelection.Instance.MissionUI.activeSelf);
+        Play.Do("call LevelSelection.MissionClose", "call LevelSelection.ShowPrologue", "key Escape");
+        Assert.False(prologue.activeSelf);
     }
 }
