@@ -72,7 +72,6 @@ namespace UnityEngine
         float startedAt = -1f;
 
         public void Play() => startedAt = Time.time;
-        public void Stop() => startedAt = -1f;
         public bool isPlaying => startedAt >= 0 && (loop || Time.time <= startedAt + (clip == null ? 0 : clip.length));
     }
 
@@ -82,7 +81,6 @@ namespace UnityEngine
         public bool loop = true;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Rigidbody2D : Component { }
@@ -146,8 +144,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public float distance { get; internal set; }
-        public Vector2 point { get; internal set; }
         public Transform transform => collider?.transform;
     }
 
@@ -189,7 +185,7 @@ namespace UnityEngine
                 Vector2 lo = c.Center - c.HalfSize, hi = c.Center + c.HalfSize;
                 float tmin = 0f, tmax = distance;
                 if (!Slab(origin.x, d.x, lo.x, hi.x, ref tmin, ref tmax) || !Slab(origin.y, d.y, lo.y, hi.y, ref tmin, ref tmax)) continue;
-                if (tmin < bestT) { bestT = tmin; best = new RaycastHit2D { collider = c, distance = tmin, point = origin + d * tmin }; }
+                if (tmin < bestT) { bestT = tmin; best = new RaycastHit2D { collider = c }; }
             }
             return best;
         }

@@ -179,9 +179,9 @@ namespace UnityEngine
             _ => true,
         };
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, methodName = methodName, startFrame = Time.frameCount };
+            var c = new Coroutine { owner = owner, startFrame = Time.frameCount };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -208,14 +208,9 @@ namespace UnityEngine
             c.done = true;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string methodName = null)
-        {
-            foreach (var c in coroutines) if (c.owner == (object)owner && (methodName == null || c.methodName == methodName)) c.done = true;
-        }
-
         internal static void StopCoroutines(Behaviour owner)
         {
-            if (owner is MonoBehaviour m) StopCoroutines(m, null);
+            foreach (var c in coroutines) if (c.owner == (object)owner) c.done = true;
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) =>

@@ -47,8 +47,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -65,11 +63,9 @@ namespace UnityEngine
         public bool activeInHierarchy => !destroyed && activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = (T)Activator.CreateInstance(typeof(T), true);
             Serializer.Fill(c);
             c.gameObject = this;
             c.order = EngineHost.NextOrder();
@@ -211,7 +207,15 @@ namespace UnityEngine
             }
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.Log("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            return EngineHost.StartCoroutine(this, routine);
+        }
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
@@ -219,25 +223,11 @@ namespace UnityEngine
         {
             var m = Method(GetType(), methodName);
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(routine, methodName);
+            return StartCoroutine(routine);
         }
-
-        Coroutine StartCoroutine(IEnumerator routine, string methodName)
-        {
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.Log("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
-            return EngineHost.StartCoroutine(this, routine, methodName);
-        }
-
-        public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, methodName);
-        public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
 
         public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => EngineHost.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineHost.CancelInvoke(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
@@ -256,7 +246,6 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal float resumeAt;

@@ -27,7 +27,7 @@ namespace UnityEngine
 
     public enum KeyCode { None, A, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
@@ -72,7 +72,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             pendingKeys.Clear(); EndFrame(); pendingTouches = new Touch[0];
-            pendingHeld = held = false; pendingMouse = mousePosition = Vector3.zero;
+            pendingHeld = held = false; pendingMouse = mousePosition = default;
         }
     }
 
