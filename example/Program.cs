@@ -150,7 +150,7 @@ public static class Commands
         }
     }
 
-    // One finger: Began, Moved, then Ended 200 px away two frames later.
+    // One finger: Began, Moved, then Ended 200 px away 0.1 s later.
     static void Swipe(string direction, TextWriter output)
     {
         Vector2 way;
@@ -165,13 +165,13 @@ public static class Commands
                 return;
         }
         Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        Vector2 half = way * (SwipeLength / 2f);
-        EngineHost.SetTouches(Finger(0, start, Vector2.zero, TouchPhase.Began));
-        EngineHost.Frame();
-        EngineHost.SetTouches(Finger(0, start + half, half, TouchPhase.Moved));
-        EngineHost.Frame();
-        EngineHost.SetTouches(Finger(0, start + half * 2, half, TouchPhase.Ended));
-        EngineHost.Frame();
+        Vector2 step = way * (SwipeLength / 6f);
+        for (int i = 0; i <= 6; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : i == 6 ? TouchPhase.Ended : TouchPhase.Moved;
+            EngineHost.SetTouches(Finger(0, start + step * i, i == 0 ? Vector2.zero : step, phase));
+            EngineHost.Frame();
+        }
         Settle();
     }
 

@@ -38,7 +38,7 @@ public class SoundManager : MonoBehaviour
     {
         for (int i = m_ptrSounds.Count - 1; i > -1; i--)
         {
-            if (m_ptrSounds[i] == null || m_ptrSounds[i].name == "Audio: " + name)
+            if (m_ptrSounds[i].name == "Audio: " + name)
             {
                 Destroy(m_ptrSounds[i]);
                 m_ptrSounds.RemoveAt(i);
