@@ -62,26 +62,12 @@ public class ServiceTests
         Assert.DoesNotContain("Exception", log);
         ButtonsAudio events = Play.Get<ButtonsAudio>();
         Assert.True(events.ScoreObj.isPlaying && events.TimerObj.isPlaying);
-    }
-
-    // J23
-    [Fact]
-    public void ButtonClickPlaysThatButtonsSource()
-    {
-        Play.Launch();
+        Assert.False(events.hintObj.isPlaying || events.MovesObj.isPlaying);
+        events.Hint();
+        Assert.True(events.hintObj.isPlaying && !events.MovesObj.isPlaying);
         button_click click = Play.Get<button_click>();
         click.ButtonClick(3);
         Assert.True(click.levelClick.isPlaying);
-    }
-
-    // J23
-    [Fact]
-    public void HintAnimationEventPlaysTheHintParticle()
-    {
-        Play.Launch();
-        Play.Do("call ButtonsAudio.Hint");
-        ButtonsAudio events = Play.Get<ButtonsAudio>();
-        Assert.True(events.hintObj.isPlaying && !events.MovesObj.isPlaying);
     }
 
     // J24
