@@ -316,11 +316,7 @@ public static class ExampleScene
 
         // The objects of the outside services and of the screens' small behaviours.
         GooglePlayInfo info = ScriptableObject.CreateInstance<GooglePlayInfo>();
-        string infoFile = Path.Combine(AppContext.BaseDirectory, "GooglePlayInfo.json");
-        if (File.Exists(infoFile))
-        {
-            JsonUtility.FromJsonOverwrite(File.ReadAllText(infoFile), info);
-        }
+        JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GooglePlayInfo.json")), info);
         Obj("GooglePlay", null).AddComponent<GooglePlay>().googlePlayInfo = info;
         Obj("GoogleIAP", null).AddComponent<GoogleIAP>();
         Obj("Ads", null).AddComponent<androidads_obnoTec>();
