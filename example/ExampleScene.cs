@@ -524,16 +524,26 @@ public static class ExampleScene
         Obj("HintPos_" + n, null).AddComponent<Hint>().TargetPos = steps.ToArray();
     }
 
-    // A tile: its EditorControl, and the Block on its child 0, which flips it.
-    static GameObject Tile(GameObject level, Vector3 pos, bool red)
+    // A tile object with its EditorControl, and its child 0 (the face the ball touches) with a
+    // sprite, an animator and a collider of the tile's size.
+    static GameObject Face(GameObject level, Vector3 pos, string name, out EditorControl editor)
     {
         GameObject tile = Place(Obj("Tile " + pos.x + "," + pos.y, level), pos.x, pos.y);
-        EditorControl editor = tile.AddComponent<EditorControl>();
-        editor.tinted = red;
-        GameObject face = Obj("Block", tile);
+        editor = tile.AddComponent<EditorControl>();
+        GameObject face = Obj(name, tile);
         face.AddComponent<SpriteRenderer>();
         Anim(face);
         face.AddComponent<BoxCollider2D>().size = Vector2.one;
+        return face;
+    }
+
+    // A tile: its EditorControl, and the Block on its child 0, which flips it.
+    static GameObject Tile(GameObject level, Vector3 pos, bool red)
+    {
+        EditorControl editor;
+        GameObject face = Face(level, pos, "Block", out editor);
+        GameObject tile = editor.gameObject;
+        editor.tinted = red;
         Block block = face.AddComponent<Block>();
         block.editorControl = editor;
         block.redSprite = Art("RedTile");
@@ -554,13 +564,10 @@ public static class ExampleScene
     {
         Direction direction = arrowChar == '^' ? Direction.Up : arrowChar == '<' ? Direction.Left
             : arrowChar == 'v' ? Direction.Down : Direction.Right;
-        GameObject tile = Place(Obj("Tile " + pos.x + "," + pos.y, level), pos.x, pos.y);
-        EditorControl editor = tile.AddComponent<EditorControl>();
+        EditorControl editor;
+        GameObject face = Face(level, pos, "Translator", out editor);
+        GameObject tile = editor.gameObject;
         editor.moveDirection = direction;
-        GameObject face = Obj("Translator", tile);
-        face.AddComponent<SpriteRenderer>();
-        Anim(face);
-        face.AddComponent<BoxCollider2D>().size = Vector2.one;
         DirectionTranslator translator = face.AddComponent<DirectionTranslator>();
         translator.editorControl = editor;
         translator.arrow = Obj("Arrow", face);
