@@ -69,7 +69,7 @@ public static class ExampleScene
     static readonly Dictionary<string, string> TutorialStates = new Dictionary<string, string>
     {
         { "IsLeft", "PlayerLeft" }, { "IsRight", "PlayerRight" }, { "IsUp", "PlayerUp" },
-        { "IsDown", "PlayerDown" }, { "Idle", "Idle" },
+        { "IsDown", "PlayerDown" }, { "Idle", "Idle" }, { "IsTap", "Tap" }, { "IsTapping", "Tap" },
     };
 
     public static void Build()
@@ -303,6 +303,8 @@ public static class ExampleScene
         GameObject popUp = Obj("PopUpClose", canvas);
         TutorialsLvlSelControl1 popUpPages = popUp.AddComponent<TutorialsLvlSelControl1>();
         popUpPages.Tutorial = Pages(popUp, "PopUpPage", true);
+        popUpPages.MinVal = 0;
+        popUpPages.MaxVal = popUpPages.Tutorial.Length - 1;
         popUpPages.nextButton = Obj("PopUpNext", popUp);
         popUpPages.prevButton = Obj("PopUpPrev", popUp, false);
         popUpPages.BlackBgPng = Obj("PopUpBlackBg", popUpPages.Tutorial[0]);
@@ -525,14 +527,14 @@ public static class ExampleScene
     }
 
     // A tile object with its EditorControl, and its child 0 (the face the ball touches) with a
-    // sprite, an animator and a collider of the tile's size.
+    // sprite, an animator with an "Enter" state and a collider of the tile's size.
     static GameObject Face(GameObject level, Vector3 pos, string name, out EditorControl editor)
     {
         GameObject tile = Place(Obj("Tile " + pos.x + "," + pos.y, level), pos.x, pos.y);
         editor = tile.AddComponent<EditorControl>();
         GameObject face = Obj(name, tile);
         face.AddComponent<SpriteRenderer>();
-        Anim(face);
+        Anim(face).TriggerStates["Enter"] = "Enter";
         face.AddComponent<BoxCollider2D>().size = Vector2.one;
         return face;
     }
@@ -600,7 +602,7 @@ public static class ExampleScene
         wall.AddComponent<BoxCollider2D>().size = new Vector2(width, height);
         if (animated)
         {
-            Anim(wall);
+            Anim(wall).TriggerStates["Enter"] = "Enter";
             wall.AddComponent<Wall>();
         }
         return wall;

@@ -87,6 +87,28 @@ public static class Commands
                 case "wait":
                     EngineHost.Run(Number(words[1]));
                     break;
+                case "slider":
+                    Slider slider = EngineHost.Objects.Where(g => g.name == words[1])
+                        .Select(g => g.GetComponent<Slider>()).FirstOrDefault(c => c != null);
+                    if (slider == null)
+                    {
+                        output.WriteLine("no slider " + words[1]);
+                    }
+                    else
+                    {
+                        slider.value = Number(words[2]);
+                    }
+                    EngineHost.Frame();
+                    break;
+                case "background":
+                    if (rest != "on" && rest != "off")
+                    {
+                        output.WriteLine("background on|off");
+                        break;
+                    }
+                    EngineHost.AppPause(rest == "on");
+                    EngineHost.Frame();
+                    break;
                 case "dialog":
                     if (!NativeDialog.Answer(rest))
                     {

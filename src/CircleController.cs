@@ -73,7 +73,7 @@ public class CircleController : MonoBehaviour {
 			
 			transform.position = UndoList[UndoList.Count - 1].transform.parent.position;
 			print(UndoList[UndoList.Count-1].transform.parent.position);
-			UndoList.Remove(UndoList[UndoList.Count - 1]);
+			UndoList.RemoveAt(UndoList.Count - 1);
 		}
 	}
 

@@ -49,13 +49,13 @@ public class GoogleIAP : MonoBehaviour {
 		
 		switch(purchase.SKU) {
 		case packOf50Spells:
-
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.consume(purchase.SKU);
 			break;
 		case packOf100Spells:
-			
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.consume(purchase.SKU);
 			break;
 		case packOf200Spells:
-
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.consume(purchase.SKU);
 			break;
 
 		case unlockAllWorlds:

@@ -372,6 +372,7 @@ public class LevelSelection : MonoBehaviour
             }
 		}
         Player.transform.position = Level [Lno].transform.FindChild ("Pos1").transform.position;
+        Player.GetComponent<CircleController> ().UndoList.Clear ();
         Player.SetActive(false);
         PlaneShade.SetActive(false);
         Player.GetComponent<CircleController> ().enabled = true;
@@ -622,6 +623,7 @@ public class LevelSelection : MonoBehaviour
         LvlCmpltd = false;
 
         Player.transform.position = Level[Lno].transform.FindChild("Pos1").transform.position;
+        Player.GetComponent<CircleController>().UndoList.Clear();
         if (!HUD.Instance.HintBtnDblCheckBool)
         {
             Player.SetActive(true);

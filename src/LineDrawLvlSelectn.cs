@@ -79,7 +79,7 @@ public class LineDrawLvlSelectn : MonoBehaviour
             IncrmntTrans -= 2.5f * Time.deltaTime;
             // Each frame closes 30% of the gap. The stop test only works when x decreases toward
             // the target.
-            s = Vector3.Lerp(s, new Vector3(AmountToTransl, useless.y, 0), 0.3f);
+            s = Vector3.Lerp(useless, new Vector3(AmountToTransl, useless.y, 0), 0.3f);
             HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition = s;
             if (s.x <= AmountToTransl + 0.5f)
             {

@@ -226,6 +226,25 @@ public class MechanicTests
         }
     }
 
+    // J20: the later steps of levels 21 and 81 that ask for a tap
+    [Fact]
+    public void TapStepsRefuseTheMoveUntilTheTap()
+    {
+        foreach (var (level, before, text, refused, next) in new[] {
+            (21, new[] { "tap 3 4", "wait 0.3", "tap 2 1", "wait 0.3", "tap 3 4", "wait 0.3", "key UpArrow" }, 5, "key UpArrow", "key UpArrow"),
+            (81, new[] { "tap 3 4", "wait 0.3", "key DownArrow" }, 2, "key DownArrow", "key LeftArrow") })
+        {
+            Play.StartLevel(level);
+            Play.Do(before);
+            Assert.Equal(Play.Get<Tut_Swipe_Interface>().Level1_Text[text], TutorialText);
+            Vector3 at = Ball;
+            Play.Do(refused, "wait 0.5");
+            Assert.Equal(at, Ball);
+            Play.Do("tap 3 4", "wait 0.3", next, "wait 0.5");
+            Assert.NotEqual(at, Ball);
+        }
+    }
+
     // J21
     [Fact]
     public void OkButtonTutorialOnLevelTwoWalksItsNineSteps()
@@ -307,13 +326,17 @@ public class MechanicTests
 
     // J22: the first launch's pop-up
     [Fact]
-    public void PopUpSpellsItsTextWordByWordAndCloses()
+    public void PopUpSpellsItsTextWordByWordPagesWithinItsBoundsAndCloses()
     {
         Play.Launch();
         TutorialsLvlSelControl1 popUp = TutorialsLvlSelControl1.Instance;
         Play.Do("wait 1.5");
         Assert.StartsWith("Welcome: light", popUp.text.text);
         Assert.NotEqual(popUp.tutText[0], popUp.text.text);
+        Play.Do("call TutorialsLvlSelControl1.NextLevelControl");
+        Assert.True(Play.Active("PopUpPage1") && popUp.nextButton.activeSelf && popUp.prevButton.activeSelf);
+        Play.Do("call TutorialsLvlSelControl1.PrevLevelsControl");
+        Assert.True(Play.Active("PopUpPage0") && popUp.nextButton.activeSelf && !popUp.prevButton.activeSelf);
         Play.Do("call TutorialsLvlSelControl1.TutClosePopUp");
         Assert.False(Play.Active("PopUpClose"));
     }

@@ -80,6 +80,26 @@ public class MenuTests
         Assert.True(line.NextLevelPartcle.activeSelf && !Locked(2));
     }
 
+    // J4: clearing level 10 scrolls page 1 to -650; clearing 30 holds page 2 at its target 0.
+    [Fact]
+    public void MapPagesScrollFromWhereTheyStand()
+    {
+        Play.StartLevel(10, 30);
+        for (int n = 1; n < 30; n++)
+        {
+            PlayerPrefs.SetInt("LvlWiseStarCount" + n, 1);
+        }
+        Play.Do("key RightArrow", "key RightArrow", "key UpArrow", "key UpArrow", "key LeftArrow", "wait 1",
+            "call HUD.LvlCompleteNext", "wait 3");
+        Assert.Equal(-650f, Page(0).x, 0);
+        Play.Do("call HUD.WorldSelect 1", "wait 2", "call LevelSelection.GotoLevel 30", "wait 1", "call LevelSelection.GotoLvlSelFromMission",
+            "wait 1", "key UpArrow", "key UpArrow", "key RightArrow", "key RightArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3");
+        Assert.Equal(31, PlayerPrefs.GetInt("LevelNumber"));
+        Assert.Equal(0f, Page(1).x, 0);
+    }
+
+    static Vector3 Page(int index) => HUD.Instance.LevelUI1_30[index].transform.GetChild(0).GetComponent<RectTransform>().localPosition;
+
     // J5
     [Fact]
     public void MissionScreenShowsMovesAndMissionTexts()

@@ -60,8 +60,12 @@ public class PlayTests
         Assert.True(start.tinted && start.spriteAnimWToR.activeSelf);
         Assert.Equal(2, Regex.Matches(log, "LeapOfFaith Incremental").Count);
         Assert.Equal(4, Ls.FxdMvesCount);
-        Play.Do("key A");
+        Play.Do("key UpArrow", "key UpArrow", "key A");
         Assert.Equal(new Vector3(3, 1, 0), Ball);
+        Play.Do("key A");
+        Assert.Equal(Pos1(3), Ball);
+        Play.Do("call HUD.PauseRetry", "wait 1", "key A");
+        Assert.Equal(Pos1(3), Ball);
     }
 
     // J13
@@ -170,7 +174,7 @@ public class PlayTests
     public void AppPausedInALevelPausesItAndPauseToHomeLeavesIt()
     {
         Play.StartLevel(3);
-        EngineHost.AppPause(true);
+        Play.Do("background on", "background off");
         Assert.True(HUD.Instance.PausePanel.activeSelf);
         Assert.False(Ls.Timerbool);
         Play.Do("call HUD.PauseToHome", "wait 0.5");

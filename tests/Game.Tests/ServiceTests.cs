@@ -38,11 +38,9 @@ public class ServiceTests
         Assert.Equal((0f, 0f), (hud.MusicVol, hud.FXVolume));
         Assert.Equal((0f, 0f), (PlayerPrefs.GetFloat("Music"), PlayerPrefs.GetFloat("Sound")));
         Assert.Equal(0f, Play.Object("Audio: T n S new menu BG 01").GetComponent<AudioSource>().volume);
-        Play.Do("call HUD.MuteMusic");
-        hud.SfxObj[0].GetComponent<Slider>().value = 0.5f;
-        Play.Do("wait 0.1");
-        Assert.Equal((1f, 0.5f), (hud.MusicVol, hud.FXVolume));
-        Assert.Equal((1f, 1f, 0.5f), (PlayerPrefs.GetFloat("Music"), PlayerPrefs.GetFloat("Sound"), PlayerPrefs.GetFloat("SoundVal")));
+        Play.Do("call HUD.MuteMusic", "slider MusicSlider 0.4", "slider SfxSlider 0.5");
+        Assert.Equal((0.4f, 0.5f), (hud.MusicVol, hud.FXVolume));
+        Assert.Equal((0.4f, 1f, 0.5f), (PlayerPrefs.GetFloat("MusicVal"), PlayerPrefs.GetFloat("Sound"), PlayerPrefs.GetFloat("SoundVal")));
         Play.Do("call HUD.GotoHome", "wait 0.5");
         Assert.False(hud.OptionPanel.activeSelf);
     }
@@ -340,7 +338,7 @@ public class ServiceTests
         Assert.Equal(1f, Play.Object("Stripe").GetComponent<Image>().fillAmount);
     }
 
-    // J33: the scene's animators get an "Enter" state here (the controller assets aren't in the scene).
+    // J33
     [Theory]
     [InlineData(9)]
     [InlineData(21)]
@@ -351,10 +349,6 @@ public class ServiceTests
         GameObject[] parts = EngineHost.Objects.Where(g => g.transform.root == level.transform && g.activeSelf).ToArray();
         Animator[] touched = parts.Where(g => g.GetComponent<Wall>() || g.GetComponent<DirectionTranslator>()).Select(g => g.GetComponent<Animator>()).ToArray();
         Animator[] tiles = parts.Where(g => g.GetComponent<Block>()).Select(g => g.GetComponent<Animator>()).ToArray();
-        foreach (Animator a in touched.Concat(tiles))
-        {
-            a.TriggerStates["Enter"] = "Enter";
-        }
         string log = StartLevel(n);
         Transform ripple = level.transform.Find("TriggerAnim");
         Assert.Equal(Play.Object("Player").transform.position, ripple.position);

@@ -9,19 +9,20 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	private const int RESULT_OK = 0;
 	private const int RESULT_ITEM_UNAVAILABLE = 4;
 	private const int RESULT_ERROR = 6;
+	private const int RESULT_ITEM_NOT_OWNED = 8;
 
 	public static event Action<BillingResult> ActionBillingSetupFinished = delegate { };
 	public static event Action<BillingResult> ActionRetrieveProducsFinished = delegate { };
 	public static event Action<BillingResult> ActionProductPurchased = delegate { };
 	public static event Action<BillingResult> ActionProductConsumed = delegate { };
 
-	// For tests only: purchases are paid, and paid consumables are then consumed.
+	// For tests only: purchases are paid.
 	public static bool TestPurchasesPaid = false;
-	public static HashSet<string> TestConsumables = new HashSet<string> { "50_spells", "100_spells", "200_spells" };
 	// For tests only: the localized price of each product the store knows (SKU -> price).
 	public static Dictionary<string, string> TestPrices = new Dictionary<string, string>();
 
 	private List<string> products = new List<string>();
+	private List<string> owned = new List<string>();
 	private AndroidInventory _inventory = new AndroidInventory();
 
 	public AndroidInventory inventory {
@@ -69,11 +70,17 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 			ActionProductPurchased(new BillingResult(false, RESULT_ERROR, "The purchase of " + purchase.SKU + " was not paid.", purchase));
 			yield break;
 		}
+		owned.Add(purchase.SKU);
 		ActionProductPurchased(new BillingResult(true, RESULT_OK, "Purchase successful.", purchase));
-		if (TestConsumables.Contains(purchase.SKU)) {
-			yield return null;
-			ActionProductConsumed(new BillingResult(true, RESULT_OK, "Consume successful.", purchase));
-		}
+	}
+
+	// Answers on a later frame; only a product that was sold and not yet consumed can be consumed.
+	public void consume(string sku) {
+		GooglePurchaseTemplate purchase = new GooglePurchaseTemplate(sku);
+		BillingResult result = owned.Remove(sku)
+			? new BillingResult(true, RESULT_OK, "Consume successful.", purchase)
+			: new BillingResult(false, RESULT_ITEM_NOT_OWNED, sku + " is not owned.", purchase);
+		RaiseLater(() => ActionProductConsumed(result));
 	}
 }
 
