@@ -261,7 +261,6 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float v;
-        public float minValue = 0f, maxValue = 1f;
-        public float value { get => v; set => v = Mathf.Clamp(value, minValue, maxValue); }
+        public float value { get => v; set => v = Mathf.Clamp01(value); }
     }
 }
