@@ -30,7 +30,7 @@ public class BarFill : MonoBehaviour {
 
     void SetAmount(float FillAmount)
     {
-        StripeImage.fillAmount = FillAmount;
+        StripeImage.fillAmount = FillAmount / max;
 
         // 0.1 every 2 s reaches max 10 after about 100 ticks (200 s), then wraps to empty.
         if (min >= max)

@@ -238,7 +238,7 @@ public class LevelSelection : MonoBehaviour
                 SltCondtnTxt =  LvlConditionsText[0];
             }
 
-            if (Lno > 21 || Lno <= 49)
+            if (Lno > 21 && Lno <= 49)
             {
                 SltCondtnTxt = LvlConditionsText[1];
             }
@@ -272,7 +272,7 @@ public class LevelSelection : MonoBehaviour
             {
                 SltCondtnTxt = LvlConditionsText[11];
             }
-            if (Lno > 1 &&  SltCondtnTxt != string.Empty)
+            if (Lno > 1 &&  SltCondtnTxt == string.Empty)
             {
                 SltCondtnTxt = LvlConditionsText[7];
             }

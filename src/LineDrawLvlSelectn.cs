@@ -77,11 +77,10 @@ public class LineDrawLvlSelectn : MonoBehaviour
             Vector3 useless = HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition;
             print("REc Val:" + useless.x);
             IncrmntTrans -= 2.5f * Time.deltaTime;
-            // Each frame closes 30% of the gap. The stop test only works when x decreases toward
-            // the target.
+            // Each frame closes 30% of the gap, in either direction, until x is within 0.5 of it.
             s = Vector3.Lerp(useless, new Vector3(AmountToTransl, useless.y, 0), 0.3f);
             HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition = s;
-            if (s.x <= AmountToTransl + 0.5f)
+            if (Mathf.Abs(s.x - AmountToTransl) <= 0.5f)
             {
                 Movement = false;
             }
@@ -173,13 +172,13 @@ public class LineDrawLvlSelectn : MonoBehaviour
             Movement = true;
             OneTime = true;
         }
-        if (LevelSelection.Instance.Lno == 121 && !OneTime && HUD.Instance.LvlComplete)
+        if (LevelSelection.Instance.Lno == 120 && !OneTime && HUD.Instance.LvlComplete)
         {
             LvlIndex = 4;
             Movement = true;
             OneTime = true;
         }
-        if (LevelSelection.Instance.Lno == 131 && !OneTime && HUD.Instance.LvlComplete)
+        if (LevelSelection.Instance.Lno == 130 && !OneTime && HUD.Instance.LvlComplete)
         {
             LvlIndex = 4;
             Movement = true;

@@ -120,12 +120,13 @@ public class TutorialsLvlSelControl1 : MonoBehaviour
     }
    
     /// <summary>
-    /// Both bounds are 2. UiButtons runs before the page switch, using the current LevelNo.
+    /// Opens page 1, bounded by pages 1 and 2.
     /// </summary>
     public void TutAtLevel_1()
     {
-        MinVal = 2;
+        MinVal = 1;
         MaxVal = 2;
+        LevelNo = 1;
         UiButtons();
         Tutorial[0].SetActive(false);
         Tutorial[1].SetActive(true);
@@ -134,6 +135,7 @@ public class TutorialsLvlSelControl1 : MonoBehaviour
     {
         Tutorial[0].SetActive(false);
         Tutorial[Lvl].SetActive(true);
+        LevelNo = Lvl;
         prevButton.SetActive(false);
         nextButton.SetActive(false);
         text.text = null;

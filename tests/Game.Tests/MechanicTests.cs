@@ -337,6 +337,12 @@ public class MechanicTests
         Assert.True(Play.Active("PopUpPage1") && popUp.nextButton.activeSelf && popUp.prevButton.activeSelf);
         Play.Do("call TutorialsLvlSelControl1.PrevLevelsControl");
         Assert.True(Play.Active("PopUpPage0") && popUp.nextButton.activeSelf && !popUp.prevButton.activeSelf);
+        Play.Do("call TutorialsLvlSelControl1.TutFrmLvl 3", "wait 0.1");
+        Assert.True(Play.Active("PopUpPage3") && !popUp.BlackBgPng.activeSelf && !popUp.TextGameObject.activeSelf);
+        Play.Do("call TutorialsLvlSelControl1.TutAtLevel_1");
+        Assert.True(Play.Active("PopUpPage1") && popUp.nextButton.activeSelf && !popUp.prevButton.activeSelf);
+        Play.Do("call TutorialsLvlSelControl1.NextLevelControl", "call TutorialsLvlSelControl1.PrevLevelsControl");
+        Assert.True(Play.Active("PopUpPage1") && popUp.nextButton.activeSelf && !popUp.prevButton.activeSelf);
         Play.Do("call TutorialsLvlSelControl1.TutClosePopUp");
         Assert.False(Play.Active("PopUpClose"));
     }

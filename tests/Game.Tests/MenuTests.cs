@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -80,22 +81,33 @@ public class MenuTests
         Assert.True(line.NextLevelPartcle.activeSelf && !Locked(2));
     }
 
-    // J4: clearing level 10 scrolls page 1 to -650; clearing 30 holds page 2 at its target 0.
+    // J4: clearing level 10 scrolls page 1 to -650; clearing 30 holds page 2 at its target 0;
+    // clearing 40 takes page 2 to -1300, and clearing 30 again brings it back to 0; clearing 130
+    // takes page 5 to -1300.
     [Fact]
     public void MapPagesScrollFromWhereTheyStand()
     {
+        string[] clear = { "key RightArrow", "key RightArrow", "key UpArrow", "key UpArrow", "key LeftArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3" };
+        string[] clear30 = { "key UpArrow", "key UpArrow", "key RightArrow", "key RightArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3" };
+        string[] Open(int world, int level) => new[] { "call HUD.WorldSelect " + world, "wait 2", "call LevelSelection.GotoLevel " + level, "wait 1",
+            "call LevelSelection.GotoLvlSelFromMission", "wait 1" };
         Play.StartLevel(10, 30);
         for (int n = 1; n < 30; n++)
         {
             PlayerPrefs.SetInt("LvlWiseStarCount" + n, 1);
         }
-        Play.Do("key RightArrow", "key RightArrow", "key UpArrow", "key UpArrow", "key LeftArrow", "wait 1",
-            "call HUD.LvlCompleteNext", "wait 3");
+        Play.Do(clear);
         Assert.Equal(-650f, Page(0).x, 0);
-        Play.Do("call HUD.WorldSelect 1", "wait 2", "call LevelSelection.GotoLevel 30", "wait 1", "call LevelSelection.GotoLvlSelFromMission",
-            "wait 1", "key UpArrow", "key UpArrow", "key RightArrow", "key RightArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3");
+        Play.Do(Open(1, 30).Concat(clear30).ToArray());
         Assert.Equal(31, PlayerPrefs.GetInt("LevelNumber"));
         Assert.Equal(0f, Page(1).x, 0);
+        PlayerPrefs.SetInt("LevelNumber", 131);
+        Play.Do(Open(1, 40).Concat(clear).ToArray());
+        Assert.Equal(-1300f, Page(1).x, 0);
+        Play.Do(Open(1, 30).Concat(clear30).ToArray());
+        Assert.Equal(0f, Page(1).x, 0);
+        Play.Do(Open(4, 130).Concat(clear).ToArray());
+        Assert.Equal(-1300f, Page(4).x, 0);
     }
 
     static Vector3 Page(int index) => HUD.Instance.LevelUI1_30[index].transform.GetChild(0).GetComponent<RectTransform>().localPosition;

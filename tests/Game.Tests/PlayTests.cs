@@ -105,16 +105,26 @@ public class PlayTests
         Assert.False(Ls.Level[3].activeSelf || HUD.Instance.LvlCompletedPanel.activeSelf);
     }
 
-    // J13: the condition text
+    // J13: the condition text, chosen by the level: a world's end, a mechanic's first level, or the
+    // general text
     [Fact]
     public void ConditionTextShowsBeforeTheResult()
     {
+        string Condition() => HUD.Instance.LvlCompletedPanel.transform.GetChild(0).GetChild(2).GetComponent<UnityEngine.UI.Text>().text;
+        Play.StartLevel(20);
+        Play.Do(WinLevel20);
+        Play.Do("call LevelSelection.LevelCompletedWithText");
+        Assert.Equal(Ls.LvlConditionsText[3], Condition());
+        Play.StartLevel(1);
+        Play.Do(Play.WinLevel1);
+        Play.Do("call LevelSelection.LevelCompletedWithText");
+        Assert.Equal(Ls.LvlConditionsText[0], Condition());
         Play.StartLevel(3);
         Play.Do(WinLevel3);
         Play.Do("call LevelSelection.LevelCompletedWithText");
         Transform panel = HUD.Instance.LvlCompletedPanel.transform;
         Assert.True(panel.GetChild(0).gameObject.activeSelf);
-        Assert.Contains(panel.GetChild(0).GetChild(2).GetComponent<UnityEngine.UI.Text>().text, Ls.LvlConditionsText);
+        Assert.Equal(Ls.LvlConditionsText[7], Condition());
         Assert.False(panel.GetChild(1).gameObject.activeSelf || panel.GetChild(2).gameObject.activeSelf);
         Play.Do("call LevelSelection.LvlConditionWithTouch", "wait 0.8");
         Assert.False(Ls.star1.activeSelf);

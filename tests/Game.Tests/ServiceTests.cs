@@ -330,7 +330,7 @@ public class ServiceTests
             moved |= p != start;
         }
         Assert.True(moved);
-        Assert.Equal(0.8f, Play.Object("Stripe").GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(0.08f, Play.Object("Stripe").GetComponent<Image>().fillAmount, 3);
         Play.Do("call ParticleTrigger.DeactivateAllParticles");
         Assert.False(Play.Active("HomePageButtons"));
         PlayerPrefs.SetInt("EnergyNumber", 10);
