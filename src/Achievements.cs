@@ -12,6 +12,10 @@ public class Achievements : MonoBehaviour {
 		GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
 	}
 
+	void OnDestroy() {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	public void OnLevelBeginAchievements() {
 		switch (LevelSelection.Instance.Lno) {
 		case 1:

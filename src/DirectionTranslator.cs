@@ -73,11 +73,13 @@ public class DirectionTranslator : MonoBehaviour {
         float angle = Mathf.LerpAngle(currentAngle, targetAngle, lerpProgress);
         arrow.transform.eulerAngles = new Vector3(0,0, angle);	
 
-        // Ball movement is held through the static flag while the arrow turns. Once the arrow has
-        // turned, a wall ahead makes it turn again, so blocked directions get skipped.
+        // Ball movement is held through the static flag while the arrow turns, and let go only in
+        // the frame that ends this tile's turn. Once the arrow has turned, a wall ahead makes it
+        // turn again, so blocked directions get skipped.
         if(lerpProgress >= 1.0f){
             DetectWall();
-            CircleController.forceStopMovement = false;
+            if (lerpProgress - Time.deltaTime * 4 < 1.0f)
+                CircleController.forceStopMovement = false;
         }else if(lerpProgress < 1.0f){
             CircleController.forceStopMovement = true;
         }
@@ -128,22 +130,26 @@ public class DirectionTranslator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Snaps the arrow with no easing. Setting currentAngle equal to targetAngle keeps Update's
-    /// lerp still.
+    /// Snaps the arrow with no easing and aims the wall check along it. Setting currentAngle equal
+    /// to targetAngle keeps Update's lerp still.
     /// </summary>
     void LerpArrowAngle() {
         switch (index) {
             case 0:
                 targetAngle = 90;
+                raycastPos = Vector3.up;
                 break;
             case 1:
                 targetAngle = 180;
+                raycastPos = Vector3.left;
                 break;
             case 2:
                 targetAngle = 270;
+                raycastPos = Vector3.down;
                 break;
             case 3:
                 targetAngle = 0;
+                raycastPos = Vector3.right;
                 break;
             default:
                 break;

@@ -594,6 +594,8 @@ public class GooglePlay : MonoBehaviour
 
 	void OnDestroy()
 	{
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+		GooglePlayManager.ActionScoreSubmited -= OnScoreSubmited;
 		GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
 		GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
 		

@@ -1071,7 +1071,7 @@ public class HUD :MonoBehaviour
 		
 		LevelUnlockNum=PlayerPrefs.GetInt("LevelNumber");
 		
-		if(LevelUnlockNum<=LevelSelection.Instance.Level.Length-1)
+		if(LevelUnlockNum<=LevelSelection.Instance.Level.Length)
 		{
 			for (int i=0;i<(LevelSelection.Instance.Level.Length-1);i++)
 			{

@@ -26,10 +26,9 @@ public class Onesignal_BadLight : MonoBehaviour
         extraMessage = "Notification opened with text: " + message;
         if (additionalData != null)
         {
-            // A "discount" value takes precedence over "actionSelected". It is cast to string, so
-            // a non-string value throws InvalidCastException.
+            // A "discount" value takes precedence over "actionSelected"; a number is taken as its text.
             if (additionalData.ContainsKey("discount"))
-                extraMessage = (string)additionalData["discount"];
+                extraMessage = additionalData["discount"].ToString();
             else if (additionalData.ContainsKey("actionSelected"))
                 extraMessage = "Pressed ButtonId: " + additionalData["actionSelected"];
         }
