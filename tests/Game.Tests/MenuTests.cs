@@ -87,6 +87,7 @@ public class MenuTests
     [Fact]
     public void MapPagesScrollFromWhereTheyStand()
     {
+        // Levels 10, 40 and 130 share one board (right, right, up, up, left); clear30 wins level 30.
         string[] clear = { "key RightArrow", "key RightArrow", "key UpArrow", "key UpArrow", "key LeftArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3" };
         string[] clear30 = { "key UpArrow", "key UpArrow", "key RightArrow", "key RightArrow", "wait 1", "call HUD.LvlCompleteNext", "wait 3" };
         string[] Open(int world, int level) => new[] { "call HUD.WorldSelect " + world, "wait 2", "call LevelSelection.GotoLevel " + level, "wait 1",
