@@ -179,7 +179,7 @@ public class Block : MonoBehaviour {
         }
     }
 
-    Vector3 posFormPlayer;
+    Vector3 playerOffset;
 
 
     /// <summary>
@@ -191,10 +191,10 @@ public class Block : MonoBehaviour {
     {
       
 
-        posFormPlayer = player.position - transform.parent.position;
+        playerOffset = player.position - transform.parent.position;
     
 
-        if (posFormPlayer == Vector3.left)
+        if (playerOffset == Vector3.left)
         {
             // A transition already in its named state is not rotated, so a running animation never
             // turns mid-play.
@@ -203,7 +203,7 @@ public class Block : MonoBehaviour {
                 spriteAnimRToW.transform.eulerAngles = new Vector3(0, 0, 270);
             }
         }
-            if (posFormPlayer == Vector3.left)
+            if (playerOffset == Vector3.left)
             {
                 if (!spriteAnimWToR.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("White-to-Black_"))
                 {
@@ -211,14 +211,14 @@ public class Block : MonoBehaviour {
                 }
             }
 
-        if (posFormPlayer == Vector3.up)
+        if (playerOffset == Vector3.up)
         {
             if (!spriteAnimRToW.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Black-to-White_"))
             {
                 spriteAnimRToW.transform.eulerAngles = new Vector3(0, 0, 180);
             }
         }
-            if (posFormPlayer == Vector3.up)
+            if (playerOffset == Vector3.up)
             {
                 if (!spriteAnimWToR.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("White-to-Black_"))
                 {
@@ -226,14 +226,14 @@ public class Block : MonoBehaviour {
                 }
             }
 
-        if (posFormPlayer == Vector3.right)
+        if (playerOffset == Vector3.right)
         {
             if (!spriteAnimRToW.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Black-to-White_"))
             {
                 spriteAnimRToW.transform.eulerAngles = new Vector3(0, 0, 90);
             }
         }
-            if (posFormPlayer == Vector3.right)
+            if (playerOffset == Vector3.right)
             {
                 if (!spriteAnimWToR.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("White-to-Black_"))
                 {
@@ -242,14 +242,14 @@ public class Block : MonoBehaviour {
 
             }
 
-        if (posFormPlayer == Vector3.down)
+        if (playerOffset == Vector3.down)
         {
             if (!spriteAnimRToW.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Black-to-White_"))
             {
                 spriteAnimRToW.transform.eulerAngles = new Vector3(0, 0, 0);
             }
         }
-            if (posFormPlayer == Vector3.down)
+            if (playerOffset == Vector3.down)
             {
                 if (!spriteAnimWToR.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("White-to-Black_"))
                 {

@@ -9,7 +9,7 @@ public class CloudData : MonoBehaviour {
 
 	void Start()
     {
-		DecryptCloudData ("1*2*3#4*5*6#7*8*9");
+		ParseCloudData ("1*2*3#4*5*6#7*8*9");
 	}
 
 	//generate cloudata
@@ -30,19 +30,19 @@ public class CloudData : MonoBehaviour {
 		Debug.Log (pattern);
 	}
 
-	//to decrypt data.
-	void DecryptCloudData(string cloudData)
+	//to parse data.
+	void ParseCloudData(string cloudData)
     {
-		string[] tempString = cloudData.Split ('#');
-		Debug.Log ("Total level played : " + tempString.Length);
+		string[] levelStrings = cloudData.Split ('#');
+		Debug.Log ("Total level played : " + levelStrings.Length);
 
-		for (int i = 0; i < tempString.Length; i++)
+		for (int i = 0; i < levelStrings.Length; i++)
         {
 			// Each '#' field needs at least three '*' parts, or index [2] throws.
-			string[] tempLevelWiseString = tempString [i].Split ('*');
-			Debug.Log ("Level " + (i + 1) + ":"+ "    |Star : " + tempLevelWiseString [0]  
-			                               + "       |Moves : " + tempLevelWiseString [1]
-			                               + "       |Time : " + tempLevelWiseString [2]);
+			string[] levelFields = levelStrings [i].Split ('*');
+			Debug.Log ("Level " + (i + 1) + ":"+ "    |Star : " + levelFields [0]  
+			                               + "       |Moves : " + levelFields [1]
+			                               + "       |Time : " + levelFields [2]);
 		}
     }
 }

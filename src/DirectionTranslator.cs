@@ -7,10 +7,10 @@ using UnityEngine;
 public class DirectionTranslator : MonoBehaviour {
     private float currentAngle;
     private int index;
-    private RaycastHit2D hitTop;
+    private RaycastHit2D wallHit;
     private float lerpProgress;
     private CircleController player;
-    private Vector3 raycastPos;
+    private Vector3 rayDirection;
 
     private Animator animator;
     private SpriteRenderer arrowSprite;
@@ -43,7 +43,7 @@ public class DirectionTranslator : MonoBehaviour {
 
         animator = GetComponent<Animator>();
         sprite = GetComponent<SpriteRenderer>();
-        LerpArrowAngle();
+        SnapArrowAngle();
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class DirectionTranslator : MonoBehaviour {
 
         moveDirection = editorControl.moveDirection;
         index = moveDirection.GetHashCode();
-        LerpArrowAngle();
+        SnapArrowAngle();
     }
 
     void Update () {
@@ -83,7 +83,7 @@ public class DirectionTranslator : MonoBehaviour {
         }else if(lerpProgress < 1.0f){
             CircleController.forceStopMovement = true;
         }
-        Debug.DrawRay(transform.position, raycastPos*1,Color.green);	
+        Debug.DrawRay(transform.position, rayDirection,Color.green);	
     }
 
     void OnMouseUp () {
@@ -106,22 +106,22 @@ public class DirectionTranslator : MonoBehaviour {
         switch (index) {
             case 0:
                 moveDirection = Direction.Up;
-                raycastPos = Vector3.up;
+                rayDirection = Vector3.up;
                 targetAngle = 90;
                 break;
             case 1:
                 moveDirection = Direction.Left;
-                raycastPos = Vector3.left;
+                rayDirection = Vector3.left;
                 targetAngle = 180;
                 break;
             case 2:
                 moveDirection = Direction.Down;
-                raycastPos = Vector3.down;
+                rayDirection = Vector3.down;
                 targetAngle = 270;
                 break;
             case 3:
                 moveDirection = Direction.Right;
-                raycastPos = Vector3.right;
+                rayDirection = Vector3.right;
                 targetAngle = 0;
                 break;
             default:
@@ -133,23 +133,23 @@ public class DirectionTranslator : MonoBehaviour {
     /// Snaps the arrow with no easing and aims the wall check along it. Setting currentAngle equal
     /// to targetAngle keeps Update's lerp still.
     /// </summary>
-    void LerpArrowAngle() {
+    void SnapArrowAngle() {
         switch (index) {
             case 0:
                 targetAngle = 90;
-                raycastPos = Vector3.up;
+                rayDirection = Vector3.up;
                 break;
             case 1:
                 targetAngle = 180;
-                raycastPos = Vector3.left;
+                rayDirection = Vector3.left;
                 break;
             case 2:
                 targetAngle = 270;
-                raycastPos = Vector3.down;
+                rayDirection = Vector3.down;
                 break;
             case 3:
                 targetAngle = 0;
-                raycastPos = Vector3.right;
+                rayDirection = Vector3.right;
                 break;
             default:
                 break;
@@ -160,9 +160,9 @@ public class DirectionTranslator : MonoBehaviour {
 
     void DetectWall () {
         // 1 << layer makes a mask of the "Wall" layer only, checked 1.2 units ahead.
-        hitTop = Physics2D.Raycast(transform.position, raycastPos, 1.2f, 1 << LayerMask.NameToLayer("Wall"));
+        wallHit = Physics2D.Raycast(transform.position, rayDirection, 1.2f, 1 << LayerMask.NameToLayer("Wall"));
         // Once the tile has been used, the flags stop it from turning by itself.
-        if(hitTop.collider != null&& !EnablingTrans && !DisableTrans){
+        if(wallHit.collider != null&& !EnablingTrans && !DisableTrans){
             ChangeDirection();
             Debug.Log("Detect wall");
         }

@@ -14,7 +14,7 @@ public class LineDrawLvlSelectn : MonoBehaviour
     public float ReffFill;
     public bool DrawLineInLvl;
     public GameObject NextLevelPartcle, NextLevelBtn,Reff;
-    Vector3 s;
+    Vector3 scrolledPosition;
     public int LvlIndex;
     public float AmountToTransl;
     public float IncrmntTrans;
@@ -74,13 +74,13 @@ public class LineDrawLvlSelectn : MonoBehaviour
     {
         if (Movement)
         {
-            Vector3 useless = HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition;
-            print("REc Val:" + useless.x);
+            Vector3 pagePosition = HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition;
+            print("REc Val:" + pagePosition.x);
             IncrmntTrans -= 2.5f * Time.deltaTime;
             // Each frame closes 30% of the gap, in either direction, until x is within 0.5 of it.
-            s = Vector3.Lerp(useless, new Vector3(AmountToTransl, useless.y, 0), 0.3f);
-            HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition = s;
-            if (Mathf.Abs(s.x - AmountToTransl) <= 0.5f)
+            scrolledPosition = Vector3.Lerp(pagePosition, new Vector3(AmountToTransl, pagePosition.y, 0), 0.3f);
+            HUD.Instance.LevelUI1_30[LvlIndex].transform.GetChild(0).GetComponent<RectTransform>().localPosition = scrolledPosition;
+            if (Mathf.Abs(scrolledPosition.x - AmountToTransl) <= 0.5f)
             {
                 Movement = false;
             }

@@ -658,17 +658,17 @@ public class MissionImpossible : MonoBehaviour
             print("called 3");
         }
     }
-	void FirstMissionStars(int missionNum,int GainedStars)
+	void FirstMissionStars(int missionNum,int requiredStars)
 	{
-		if (LevelSelection.Instance.GainedStarsCount == GainedStars) 
+		if (LevelSelection.Instance.GainedStarsCount == requiredStars) 
 		{
 			SetMissionStar (missionNum, 1);
 		}
 
 	}
-	void SecondMissionStars(int missionNum,int GainedStars)
+	void SecondMissionStars(int missionNum,int requiredStars)
 	{
-		if (LevelSelection.Instance.GainedStarsCount == GainedStars) 
+		if (LevelSelection.Instance.GainedStarsCount == requiredStars) 
 		{
 			SetMissionStar (missionNum, 1);
 		}
