@@ -123,10 +123,7 @@ public class LevelSelection : MonoBehaviour
             LvlCmpBlackStar.SetActive(true);
         }
        
-        TimeSpan time = TimeSpan.FromSeconds(TimeCount);
         TimeDisplay.text = TimerText.text;
-
-        var speedScoreDelta = 10000/Mathf.Floor(TimeCount);
 
         print(TimeCount);
         print("Stars in call " + GainedStarsCount);

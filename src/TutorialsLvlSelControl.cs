@@ -47,7 +47,7 @@ public class TutorialsLvlSelControl : MonoBehaviour
             if (tut0timer > 0 && tut0timer < 14)
             {
                 textShownOnScreen = GetWords(tutText[0], timeElapsed * wordsPerSecond);
-                text.text = textShownOnScreen.ToString();
+                text.text = textShownOnScreen;
             }
             else if (tut0timer > 15 && tut0timer < 16)
             {
@@ -58,7 +58,7 @@ public class TutorialsLvlSelControl : MonoBehaviour
             else if (tut0timer > 16 && tut0timer < 28)
             {
                 textShownOnScreen = GetWords(tutText[1], timeElapsed * wordsPerSecond);
-                text.text = textShownOnScreen.ToString();
+                text.text = textShownOnScreen;
             }
         }
         else if (LevelNo == 1 || LevelNo == 2 || LevelNo == 3 || LevelNo == 4 || LevelNo == 5 || LevelNo == 6)

@@ -44,7 +44,7 @@ public class TutorialsLvlSelControl1 : MonoBehaviour
             if (tut0timer > 0 && tut0timer < 25)
             {
                 textShownOnScreen = GetWords(tutText[0], timeElapsed * wordsPerSecond);
-                text.text = textShownOnScreen.ToString();
+                text.text = textShownOnScreen;
             }
             else if (tut0timer > 25 && tut0timer < 26)
             {
@@ -55,7 +55,7 @@ public class TutorialsLvlSelControl1 : MonoBehaviour
             else if (tut0timer > 27 && tut0timer < 45)
             {
                 textShownOnScreen = GetWords(tutText[1], timeElapsed * wordsPerSecond);
-                text.text = textShownOnScreen.ToString();
+                text.text = textShownOnScreen;
             }
             else
             {

@@ -15,16 +15,13 @@ public class WorldScore : MonoBehaviour
         float totalTime = 0;
         int totalLevels = levelNoTo - levelNoFrom + 1;
 
-        float synScore = 0;
-        float worldScore = 0;
         for (int i = levelNoFrom; i <= levelNoTo; i++)
         {
             totalMoves = totalMoves + PlayerPrefs.GetInt("PlayerMoves" + i);
             totalTime = totalTime + PlayerPrefs.GetFloat("PlayerTime" + i);
         }
 
-            worldScore = (100000000f * totalLevels) / (totalMoves * totalTime);
-        return worldScore;
+        return (100000000f * totalLevels) / (totalMoves * totalTime);
     }
 
     public float CalWorldTime(int levelNoFrom, int levelNoTo)
