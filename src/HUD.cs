@@ -128,7 +128,7 @@ public class HUD :MonoBehaviour
 	public Text World4time_text;
 	public Text World5time_text;
 
-	private long temp;
+	private long hintPressTime;
 	public float EnergyTimeCount=0;
 	public float FXVolume;
 	
@@ -418,11 +418,11 @@ public class HUD :MonoBehaviour
 	public  void WorldSelect(int number)
 	{
 
-		int[] Cou= new int[]{0,20,50,80,110};
+		int[] lastLevelBeforeWorld= new int[]{0,20,50,80,110};
 		
 		CurrWorld=number;
 		
-		if(PlayerPrefs.GetInt("LevelNumber")>Cou[number])
+		if(PlayerPrefs.GetInt("LevelNumber")>lastLevelBeforeWorld[number])
 		{
 			SoundManager.SharedInstance.PlayClip("T n S chapter click",FXVolume,false);
 			WorldSelectCount=0;
@@ -582,7 +582,6 @@ public class HUD :MonoBehaviour
 		if(EnergyTimerBool)
 		{
 			EnergyTimeCount+=Time.deltaTime;
-			TimeSpan timeSpan = TimeSpan.FromSeconds(EnergyTimeCount);
 			
 		}
 	}
@@ -690,13 +689,11 @@ public class HUD :MonoBehaviour
 	void CheckTimer()
 	{
 		currentDate = System.DateTime.Now;
-		temp = Convert.ToInt64(PlayerPrefs.GetString("HintPressTimer"));
-		DateTime oldDate = DateTime.FromBinary(temp);
+		hintPressTime = Convert.ToInt64(PlayerPrefs.GetString("HintPressTimer"));
+		DateTime oldDate = DateTime.FromBinary(hintPressTime);
 		difference = currentDate.Subtract(oldDate);
 		
-		float fillAmount=(float)(difference.TotalMinutes / 30);
-		
-		HintTimerImg.fillAmount=fillAmount;
+		HintTimerImg.fillAmount=(float)(difference.TotalMinutes / 30);
 		
 		if (difference.TotalMinutes >= 30)
 		{
@@ -746,9 +743,9 @@ public class HUD :MonoBehaviour
 			Debug.Log ("hint activated");
 			DullObj.SetActive(true);
 
-			int ar=LevelSelection.Instance.Lno;
+			int levelNo=LevelSelection.Instance.Lno;
 
-			HintArrow.GetComponent<HintMovement>().TargetPos = GameObject.Find("HintPos_"+ar).GetComponent<Hint>().TargetPos;
+			HintArrow.GetComponent<HintMovement>().TargetPos = GameObject.Find("HintPos_"+levelNo).GetComponent<Hint>().TargetPos;
 			HintArrow.SetActive(true);
 			count1++;
 			LevelSelection.Instance.Timerbool=false;
@@ -1163,26 +1160,26 @@ public class HUD :MonoBehaviour
 	
 	void TimeCountForWorld()
 	{
-		float temp1=0;
+		float worldTime=0;
 		
 		if(PlayerPrefs.GetInt("LevelNumber")>=1)
 		{
 
 			for(int i=1;i<21;i++)
 			{
-				temp1+=PlayerPrefs.GetFloat("PlayerTime"+i);
+				worldTime+=PlayerPrefs.GetFloat("PlayerTime"+i);
 				
 				
 			}
 			World1time_text.transform.localScale=new Vector3(1,1,1);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(temp1);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(worldTime);
 			
 			World1time_text.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 			                                     timeSpan.Hours,
 			                                     timeSpan.Minutes,
 			                                     timeSpan.Seconds,
 			                                     timeSpan.Milliseconds);
-			temp1=0;
+			worldTime=0;
 
 		}else
 		{
@@ -1193,19 +1190,19 @@ public class HUD :MonoBehaviour
 		{
 			for(int i=21;i<51;i++)
 			{
-				temp1+=PlayerPrefs.GetFloat("PlayerTime"+i);
+				worldTime+=PlayerPrefs.GetFloat("PlayerTime"+i);
 				
 				
 			}
 			World2time_text.transform.localScale=new Vector3(1,1,1);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(temp1);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(worldTime);
 			
 			World2time_text.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 			                                     timeSpan.Hours,
 			                                     timeSpan.Minutes,
 			                                     timeSpan.Seconds,
 			                                     timeSpan.Milliseconds);
-			temp1=0;
+			worldTime=0;
 		}
 		else
 		{
@@ -1217,18 +1214,18 @@ public class HUD :MonoBehaviour
 		{
 			for(int i=51;i<81;i++)
 			{
-				temp1+=PlayerPrefs.GetFloat("PlayerTime"+i);
+				worldTime+=PlayerPrefs.GetFloat("PlayerTime"+i);
 				
 				
 			}
 			World3time_text.transform.localScale=new Vector3(1,1,1);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(temp1);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(worldTime);
 			World3time_text.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 			                                     timeSpan.Hours,
 			                                     timeSpan.Minutes,
 			                                     timeSpan.Seconds,
 			                                     timeSpan.Milliseconds);
-			temp1=0;
+			worldTime=0;
 		}else
 		{
 			World3time_text.transform.localScale=new Vector3(0,0,0);
@@ -1239,18 +1236,18 @@ public class HUD :MonoBehaviour
 		{
 			for(int i=81;i<111;i++)
 			{
-				temp1+=PlayerPrefs.GetFloat("PlayerTime"+i);
+				worldTime+=PlayerPrefs.GetFloat("PlayerTime"+i);
 				
 				
 			}
 			World4time_text.transform.localScale=new Vector3(1,1,1);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(temp1);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(worldTime);
 			World4time_text.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 			                                     timeSpan.Hours,
 			                                     timeSpan.Minutes,
 			                                     timeSpan.Seconds,
 			                                     timeSpan.Milliseconds);
-			temp1=0;
+			worldTime=0;
 		}else
 		{
 			World4time_text.transform.localScale=new Vector3(0,0,0);
@@ -1261,17 +1258,17 @@ public class HUD :MonoBehaviour
 		{
 			for(int i=111;i<141;i++)
 			{
-				temp1+=PlayerPrefs.GetFloat("PlayerTime"+i);
+				worldTime+=PlayerPrefs.GetFloat("PlayerTime"+i);
 				
 			}
 			World5time_text.transform.localScale=new Vector3(1,1,1);
-			TimeSpan timeSpan = TimeSpan.FromSeconds(temp1);
+			TimeSpan timeSpan = TimeSpan.FromSeconds(worldTime);
 			World5time_text.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 			                                     timeSpan.Hours,
 			                                     timeSpan.Minutes,
 			                                     timeSpan.Seconds,
 			                                     timeSpan.Milliseconds);
-			temp1=0;
+			worldTime=0;
 		}else
 		{
 			World5time_text.transform.localScale=new Vector3(0,0,0);
@@ -1517,9 +1514,7 @@ public class HUD :MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.15f);
 		BordersHide();
-		int LvlNum=LevelSelection.Instance.Lno;
-		
-		LevelSelection.Instance.GotoLevel(LvlNum);
+		LevelSelection.Instance.GotoLevel(LevelSelection.Instance.Lno);
 		
 	}
 	
