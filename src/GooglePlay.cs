@@ -294,9 +294,9 @@ public class GooglePlay : MonoBehaviour
 	/// shorter list throws ArgumentOutOfRangeException partway through, leaving PlayerPrefs partly
 	/// overwritten.
 	/// </summary>
-	public void GetAndSetGameProgressFromCloud(string json)
+	public void GetAndSetGameProgressFromCloud(string cloudJson)
 	{
-		cloudGameProgress = JsonUtility.FromJson<GameProgress>(json);
+		cloudGameProgress = JsonUtility.FromJson<GameProgress>(cloudJson);
 		PlayerPrefs.SetInt( "LevelNumber", cloudGameProgress.levelsPlayed);
 
 		for (int i = 0; i < cloudGameProgress.levelsPlayed; i++) 

@@ -25,7 +25,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
     public GameObject Laser_Tut;
     public GameObject Tile_Tut;
     public bool OnceRay;
-    bool Test;
+    bool awaitingSwipe;
     public bool once;
     public Vector3 tapDistance;
     /// <summary>
@@ -79,7 +79,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
              // Level1_Text needs entry 0 for every level. The handlers index further entries, up
              // to [6] on level 1.
              SendToTxtMesh = Level1_Text[0];
-        Test = false;
+        awaitingSwipe = false;
         OnceRay = false;
         count = 0;
 		  
@@ -209,15 +209,15 @@ public class Tut_Swipe_Interface : MonoBehaviour
     /// </summary>
     string GetWords(string text, float wordCount)
     {
-        float count = wordCount;
+        float wordsLeft = wordCount;
         for (int i = 0; i < text.Length; i++)
         {
 
             if (text[i] == ' ')
             {
-                count--;
+                wordsLeft--;
             }
-            if (count <= 0)
+            if (wordsLeft <= 0)
             {
                 return text.Substring(0, i);
             }
@@ -321,14 +321,14 @@ public class Tut_Swipe_Interface : MonoBehaviour
     }
     /// <summary>
     /// Level 9: count 2 shows text[1] and the up hint. An up swipe at 3 shows text[2] and hands
-    /// control back through PlrRestrictions. Test stops the count-2 step from repeating while count
+    /// control back through PlrRestrictions. awaitingSwipe stops the count-2 step from repeating while count
     /// is still 2.
     /// </summary>
     void Tut_Lvl_9()
 	{
         if (count == 2)
         {
-            if (SendToTxtMesh == Level1_Text[0] && !Test)
+            if (SendToTxtMesh == Level1_Text[0] && !awaitingSwipe)
             {
                 SendToTxtMesh = Level1_Text[1];
                 Tut_Controller.SetTrigger("IsUp");
@@ -336,7 +336,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 
                 SwipeControls.SwipeReset();
                 StartCoroutine("ResetControls");
-                Test = true;
+                awaitingSwipe = true;
                 TransObj.SetActive(false);
             }
         }
@@ -354,7 +354,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
                    
                     SwipeControls.SwipeReset();
                     OnceRay = false;
-                    Test = false;
+                    awaitingSwipe = false;
                     SendToTxtMesh = Level1_Text[2];
                     ChangeTextBoxFading();
                     BlockPart.SetActive(false);
@@ -384,7 +384,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
             SwipeControls.SwipeReset();
             ChangeTextBoxFading();
         }
-        if (count == 5 && SendToTxtMesh == Level1_Text[2] && !Test)
+        if (count == 5 && SendToTxtMesh == Level1_Text[2] && !awaitingSwipe)
         {
             Translator[0].EnablingTrans = false;
             SendToTxtMesh = Level1_Text[4];
@@ -393,12 +393,12 @@ public class Tut_Swipe_Interface : MonoBehaviour
             ChangeTextBoxFading();
             SwipeControls.SwipeReset();
             BlockPart.SetActive(false);
-            Test = true;
+            awaitingSwipe = true;
             
         }
         if (count == 7)
         {
-            if (SendToTxtMesh != Level1_Text[5] && !Test)
+            if (SendToTxtMesh != Level1_Text[5] && !awaitingSwipe)
             {
                 Translator[0].EnablingTrans = false;
                 SendToTxtMesh = Level1_Text[5];
@@ -443,7 +443,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 				SwipeControls.SwipeReset();
 				StartCoroutine("ResetControls");
 				OnceRay = false;
-				Test = false;
+				awaitingSwipe = false;
 				SendToTxtMesh = Level1_Text[3];
 				ChangeTextBoxFading();
 				BlockPart.SetActive(true);
@@ -459,7 +459,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 	{
         if (count == 2)
         {
-            if (SendToTxtMesh == Level1_Text[0] && !Test)
+            if (SendToTxtMesh == Level1_Text[0] && !awaitingSwipe)
             {
                 SendToTxtMesh = Level1_Text[1];
                 Tut_Controller.SetTrigger("IsUp");
@@ -493,7 +493,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 	{
 		if (count == 2)
 		{
-			if (SendToTxtMesh == Level1_Text[0] && !Test)
+			if (SendToTxtMesh == Level1_Text[0] && !awaitingSwipe)
 			{
 
 				SendToTxtMesh = Level1_Text[1];
@@ -507,7 +507,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 		}
         if(count == 5)
         {
-            if (SendToTxtMesh == Level1_Text[2] && !Test)
+            if (SendToTxtMesh == Level1_Text[2] && !awaitingSwipe)
             {
                 SendToTxtMesh = Level1_Text[3];
                 Tut_Controller.SetTrigger("IsLeft");
@@ -554,7 +554,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
 	{
         if (count == 2)
         {
-            if (SendToTxtMesh == Level1_Text[0] && !Test)
+            if (SendToTxtMesh == Level1_Text[0] && !awaitingSwipe)
             {
                 SendToTxtMesh = Level1_Text[1];
                 Tut_Controller.SetTrigger("IsUp");
@@ -569,7 +569,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
         {
             if (LaserAndMovingTile.TutorialMvmnt == false && SendToTxtMesh != Level1_Text[3])
             {
-                if (!Test)
+                if (!awaitingSwipe)
                 {
                     
                     SendToTxtMesh = Level1_Text[3];
@@ -577,7 +577,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
                     StartCoroutine("ResetControls");
                     SwipeControls.SwipeReset();
                     ChangeTextBoxFading();
-                    Test = false;
+                    awaitingSwipe = false;
                     OnceRay = false;
                 }
             }
@@ -631,7 +631,7 @@ public class Tut_Swipe_Interface : MonoBehaviour
                     PlayerController.PlrRestrictions();
                     SendToTxtMesh = Level1_Text[4];
                     ChangeTextBoxFading();
-                    Test = false;
+                    awaitingSwipe = false;
                     OnceRay = false;
                 }
             }

@@ -72,15 +72,15 @@ public class TutorialsLvlSelControl : MonoBehaviour
     }
     string GetWords(string text, float wordCount)
     {
-        float count = wordCount;
+        float wordsLeft = wordCount;
         for (int i = 0; i < text.Length; i++)
         {
 
             if (text[i] == ' ')
             {
-                count--;
+                wordsLeft--;
             }
-            if (count <= 0)
+            if (wordsLeft <= 0)
             {
                 return text.Substring(0, i);
             }
