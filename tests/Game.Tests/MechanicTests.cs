@@ -13,7 +13,6 @@ public class MechanicTests
 
     static string TutorialText => Play.Get<Tut_Swipe_Interface>().TextToDisplay.text;
 
-    // J9
     [Fact]
     public void TranslatorTurnsOnTapsSendsTheBallOnThenBecomesAWall()
     {
@@ -35,7 +34,6 @@ public class MechanicTests
         At(4, 2, Ball);
     }
 
-    // J10
     [Fact]
     public void TeleportPutsTheBallOnItsPairAndOneTileOn()
     {
@@ -46,7 +44,6 @@ public class MechanicTests
         Assert.Contains("Portalist incremented", log);
     }
 
-    // J11
     [Fact]
     public void LasersSwitchEverySecondAfterTwoAndTouchingOneFailsTheLevel()
     {
@@ -64,7 +61,6 @@ public class MechanicTests
         Assert.Contains("Mortem incremented", log);
     }
 
-    // J12
     [Fact]
     public void MovingTileRunsAlongItsColumnAndStopsOnceSteppedOn()
     {
@@ -86,7 +82,6 @@ public class MechanicTests
         Assert.True(Play.Active("LvlCompletedPanel"));
     }
 
-    // J18
     [Fact]
     public void HintWalksTheGhostBallOverTheSolutionThenRestartsTheLevel()
     {
@@ -113,7 +108,7 @@ public class MechanicTests
         Assert.Equal(5, PlayerPrefs.GetInt("HintNumber"));
     }
 
-    // J18: refusals, and DeactivateHint
+    // Refusals, and DeactivateHint
     [Fact]
     public void HintIsRefusedDuringATutorialAndOnTheLastHintCanBeCalledOffAndTintsMovingTiles()
     {
@@ -138,7 +133,6 @@ public class MechanicTests
         Assert.True(Play.Get<HintDynamicTile>().transform.parent.GetChild(0).GetComponent<Block>().tinted);
     }
 
-    // J19
     [Fact]
     public void OnTheLastHintTheRefillShowsAndAddsAHintAfterThirtyMinutes()
     {
@@ -158,7 +152,7 @@ public class MechanicTests
         Assert.False(HUD.Instance.G_video.activeSelf || HUD.Instance.g_buy.activeSelf);
     }
 
-    // J19: the rewarded video and VideoWatch
+    // The rewarded video and VideoWatch
     [Fact]
     public void RewardedVideoOnTheLastHintAddsOneAndGivesTheControlsBack()
     {
@@ -178,7 +172,7 @@ public class MechanicTests
         Assert.True(LevelSelection.Instance.Timerbool && Play.Get<SwipeControls>().enabled);
     }
 
-    // J20: level 1
+    // Level 1
     [Fact]
     public void LevelOneTutorialStepsOnWithTapsAndItsMovesToTheWin()
     {
@@ -203,7 +197,7 @@ public class MechanicTests
         Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
     }
 
-    // J20: the first steps of the tutorials of levels 9, 21, 51, 81 and 111
+    // The first steps of the tutorials of levels 9, 21, 51, 81 and 111
     [Fact]
     public void MechanicTutorialsAllowTheirFirstStepOnlyAfterTheTap()
     {
@@ -226,7 +220,7 @@ public class MechanicTests
         }
     }
 
-    // J20: the later steps of levels 21 and 81 that ask for a tap
+    // The later steps of levels 21 and 81 that ask for a tap
     [Fact]
     public void TapStepsRefuseTheMoveUntilTheTap()
     {
@@ -245,7 +239,6 @@ public class MechanicTests
         }
     }
 
-    // J21
     [Fact]
     public void OkButtonTutorialOnLevelTwoWalksItsNineSteps()
     {
@@ -280,7 +273,6 @@ public class MechanicTests
         Assert.True(Play.Active("LvlCompletedPanel"));
     }
 
-    // J22
     [Fact]
     public void TutorialPagesStepWithinTheirBoundsAndSpellPageZeroWordByWord()
     {
@@ -311,7 +303,7 @@ public class MechanicTests
         Assert.True(HUD.Instance.WorldPanel.activeSelf && !HUD.Instance.TutorialObj.activeSelf);
     }
 
-    // J22: the world 1 tutorial's pages 1 and 2
+    // The world 1 tutorial's pages 1 and 2
     [Fact]
     public void WorldOneTutorialNextGoesFromPageOneToPageTwo()
     {
@@ -324,7 +316,7 @@ public class MechanicTests
         Assert.True(!pages.nextButton.activeSelf && pages.prevButton.activeSelf);
     }
 
-    // J22: the first launch's pop-up
+    // The first launch's pop-up
     [Fact]
     public void PopUpSpellsItsTextWordByWordPagesWithinItsBoundsAndCloses()
     {

@@ -19,7 +19,6 @@ public class MenuTests
         Assert.Contains("Level 3:", log);
     }
 
-    // J2
     [Fact]
     public void PlayButtonShowsWorldsWithStarCountsAndLocks()
     {
@@ -37,7 +36,6 @@ public class MenuTests
         Assert.Equal(new[] { false, false, true, true }, System.Array.ConvertAll(hud.WorldUnlock, w => w.activeSelf));
     }
 
-    // J3
     [Fact]
     public void WorldSelectOpensLevelPageAndEscapeWalksBackHome()
     {
@@ -66,7 +64,6 @@ public class MenuTests
         return button.FindChild("LvlLockbg").gameObject.activeSelf || button.FindChild("Roots").gameObject.activeSelf;
     }
 
-    // J4
     [Fact]
     public void LevelMapLineFillsToClearedLevelAndParticleMovesToNextButton()
     {
@@ -81,7 +78,7 @@ public class MenuTests
         Assert.True(line.NextLevelPartcle.activeSelf && !Locked(2));
     }
 
-    // J4: clearing level 10 scrolls page 1 to -650; clearing 30 holds page 2 at its target 0;
+    // Clearing level 10 scrolls page 1 to -650; clearing 30 holds page 2 at its target 0;
     // clearing 40 takes page 2 to -1300, and clearing 30 again brings it back to 0; clearing 130
     // takes page 5 to -1300.
     [Fact]
@@ -113,7 +110,6 @@ public class MenuTests
 
     static Vector3 Page(int index) => HUD.Instance.LevelUI1_30[index].transform.GetChild(0).GetComponent<RectTransform>().localPosition;
 
-    // J5
     [Fact]
     public void MissionScreenShowsMovesAndMissionTexts()
     {
@@ -136,7 +132,6 @@ public class MenuTests
         Assert.False(ls.MissionUI.activeSelf);
     }
 
-    // J6
     [Fact]
     public void PrologueClosesOnLevelOneAndOnEscape()
     {

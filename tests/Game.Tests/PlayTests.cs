@@ -24,7 +24,6 @@ public class PlayTests
     static Block BlockAt(int level, float x, float y) =>
         Ls.Level[level].GetComponentsInChildren<Block>().First(b => b.transform.parent.position == new Vector3(x, y, 0));
 
-    // J7
     [Fact]
     public void StartingALevelPlacesBallSetsMovesCameraTimerAndMusic()
     {
@@ -42,7 +41,6 @@ public class PlayTests
         Assert.Equal("00:01", Ls.TimerText.text);
     }
 
-    // J8
     [Fact]
     public void EachMoveGoesOneTileFlipsItAndUndoReturnsTheBall()
     {
@@ -68,7 +66,6 @@ public class PlayTests
         Assert.Equal(Pos1(3), Ball);
     }
 
-    // J13
     [Fact]
     public void WinningStoresStarBestMovesTimeMissionsAndUnlocksNextLevel()
     {
@@ -83,7 +80,7 @@ public class PlayTests
         Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
     }
 
-    // J13: the completed panel's Retry, Next and Home
+    // The completed panel's Retry, Next and Home
     [Fact]
     public void CompletedPanelRetryNextAndHome()
     {
@@ -105,7 +102,7 @@ public class PlayTests
         Assert.False(Ls.Level[3].activeSelf || HUD.Instance.LvlCompletedPanel.activeSelf);
     }
 
-    // J13: the condition text, chosen by the level: a world's end, a mechanic's first level, or the
+    // The condition text, chosen by the level: a world's end, a mechanic's first level, or the
     // general text
     [Fact]
     public void ConditionTextShowsBeforeTheResult()
@@ -132,7 +129,6 @@ public class PlayTests
         Assert.True(panel.gameObject.activeSelf && Ls.star1.activeSelf);
     }
 
-    // J14
     [Fact]
     public void RunningOutOfMovesFailsThenRetryOrHome()
     {
@@ -153,7 +149,6 @@ public class PlayTests
         Assert.False(Ls.Level[3].activeSelf || Ls.Player.activeSelf || HUD.Instance.RetryPanel.activeSelf);
     }
 
-    // J15
     [Fact]
     public void PauseStopsTimerAndControlsUntilResumedOrRetried()
     {
@@ -179,7 +174,7 @@ public class PlayTests
         Assert.Equal(Pos1(3), Ball);
     }
 
-    // J15: the app paused in a level
+    // The app paused in a level
     [Fact]
     public void AppPausedInALevelPausesItAndPauseToHomeLeavesIt()
     {
@@ -192,7 +187,6 @@ public class PlayTests
         Assert.False(HUD.Instance.PausePanel.activeSelf || Ls.Level[3].activeSelf || Ls.Player.activeSelf);
     }
 
-    // J16
     [Fact]
     public void PinchZoomStaysWithinTheLevelRangeLimits()
     {
@@ -204,7 +198,6 @@ public class PlayTests
         Assert.Equal(4.3f, Camera.main.orthographicSize, 3);
     }
 
-    // J17
     [Fact]
     public void RestartLoadsTheSceneAgainAndKeepsProgress()
     {

@@ -26,7 +26,6 @@ public class ServiceTests
     static bool Before(string log, string first, string then) =>
         log.IndexOf(first) >= 0 && log.IndexOf(first) < log.IndexOf(then);
 
-    // J23
     [Fact]
     public void OptionsMuteAndSlidersSetVolumesAndStoredSettings()
     {
@@ -45,7 +44,6 @@ public class ServiceTests
         Assert.False(hud.OptionPanel.activeSelf);
     }
 
-    // J23
     [Fact]
     public void ButtonSoundsAndAnimationEventsPlayAtTheEffectsVolume()
     {
@@ -68,7 +66,6 @@ public class ServiceTests
         Assert.True(click.levelClick.isPlaying);
     }
 
-    // J24
     [Fact]
     public void InfoPanelLinksBoardButtonsAndExit()
     {
@@ -90,7 +87,6 @@ public class ServiceTests
         Assert.True(EngineHost.QuitRequested && hud.ExitParticle.isPlaying);
     }
 
-    // J25
     [Fact]
     public void ShopShowsDefaultPricesAndUnpaidPurchasesChangeNothing()
     {
@@ -111,7 +107,6 @@ public class ServiceTests
         Assert.False(hud.CartObj.activeSelf);
     }
 
-    // J25
     [Fact]
     public void ShopShowsTheStorePricesWhenItGivesThem()
     {
@@ -127,7 +122,6 @@ public class ServiceTests
             new[] { hud.FiftySpellTxt, hud.HrndSpellTxt, hud.TwoHndrdSpellTxt, hud.NoAdsSpellTxt, hud.UnlockAllSpellTxt }.Select(t => t.text));
     }
 
-    // J25
     [Fact]
     public void PaidPurchasesAddHintsAndOpenAllWorlds()
     {
@@ -142,7 +136,6 @@ public class ServiceTests
         Assert.DoesNotContain("Product Purchase Failed", log);
     }
 
-    // J26
     [Fact]
     public void AchievementsAreSubmittedByIdAtStartFlipsAndWin()
     {
@@ -159,7 +152,7 @@ public class ServiceTests
         Assert.Contains("achievements (0)", Play.Do("call GooglePlay.ResetAchievements", "call GooglePlay.ShowAchievements"));
     }
 
-    // J26, J27: the Play UIs asked for before the connection open once it is made.
+    // The Play UIs asked for before the connection open once it is made.
     [Fact]
     public void PlayUisConnectFirstAndShowWhatWasSubmitted()
     {
@@ -172,7 +165,6 @@ public class ServiceTests
         Assert.Contains("  Apello: 3000", log);
     }
 
-    // J26
     [Fact]
     public void AllAchivCallSubmitsTheEarnedUnsubmittedAchievement()
     {
@@ -183,7 +175,6 @@ public class ServiceTests
         Assert.DoesNotContain("SubmitAchivment_0", Play.Do("call AchievementManager.AllAchivCall"));
     }
 
-    // J27
     [Fact]
     public void WorldTimeScoreIsSubmittedAtTheWorldsEnd()
     {
@@ -204,7 +195,7 @@ public class ServiceTests
         Assert.Equal(0, WorldScore.instance.CalWorldTime(1, 20));
     }
 
-    // J28: issue 4's sequence.
+    // Save after level 1, win level 2, then load the save back.
     [Fact]
     public void CloudSaveLoadedBackRestoresTheSavedProgress()
     {
@@ -218,7 +209,7 @@ public class ServiceTests
         Assert.Equal((2, 1, 0), (PlayerPrefs.GetInt("LevelNumber"), PlayerPrefs.GetInt("LvlWiseStarCount1"), PlayerPrefs.GetInt("LvlWiseStarCount2")));
     }
 
-    // J28: a save already in the cloud (made on another device) before the launch connects.
+    // A save already in the cloud (made on another device) before the launch connects.
     [Fact]
     public void SaveInTheCloudIsLoadedOnConnectingAtLaunch()
     {
@@ -230,7 +221,6 @@ public class ServiceTests
         Assert.Equal(1, PlayerPrefs.GetInt("StarCollector_2"));
     }
 
-    // J28
     [Fact]
     public void SavedGamesPickerSavesNewAndLoadsByTitle()
     {
@@ -245,7 +235,6 @@ public class ServiceTests
         Assert.Equal(5, PlayerPrefs.GetInt("LevelNumber"));
     }
 
-    // J28
     [Fact]
     public void ConflictKeepsTheNewerSnapshot()
     {
@@ -259,7 +248,6 @@ public class ServiceTests
         Assert.Equal(4, PlayerPrefs.GetInt("LevelNumber"));
     }
 
-    // J29
     [Fact]
     public void RateUsRatedUnlocksFreeFolkAndEveryAnswerShowsItsResult()
     {
@@ -274,7 +262,6 @@ public class ServiceTests
         Assert.Contains("  FreeFolk: unlocked", Play.Do("call GooglePlay.ShowAchievements"));
     }
 
-    // J30
     [Fact]
     public void FacebookIsInitialisedAndSharingPausesTheGameUntilItReturns()
     {
@@ -286,7 +273,6 @@ public class ServiceTests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // J31
     [Fact]
     public void PushNotificationsAreHandledByTheirData()
     {
@@ -301,7 +287,6 @@ public class ServiceTests
         Assert.Equal("Notification opened with text: good news", handled.GetValue(null));
     }
 
-    // J32
     [Fact]
     public void InterstitialAdIsShownThenNotFor120Seconds()
     {
@@ -312,7 +297,6 @@ public class ServiceTests
         Assert.Contains(shown, Play.Do("wait 1", "call AnimaitonEndDetect.AnimEnd"));
     }
 
-    // J33
     [Fact]
     public void MenuBehavioursWanderRefillDeactivateAndDecodeCloudData()
     {
@@ -338,7 +322,6 @@ public class ServiceTests
         Assert.Equal(1f, Play.Object("Stripe").GetComponent<Image>().fillAmount);
     }
 
-    // J33
     [Theory]
     [InlineData(9)]
     [InlineData(21)]
